@@ -1,0 +1,119 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using LitJson;
+using System.IO;
+using UnityEngine.SceneManagement;
+
+public class ShowOfflineAdd : MonoBehaviour {
+    public static ShowOfflineAdd Instance;
+    int i;
+    int currentindex;
+
+    private string url;
+
+    public class ParseJsonData
+    {
+        public string Status;
+        public List<string> full_thumb_image = new List<string>();
+        public List<string> Applink = new List<string>();
+        public List<Sprite> FullImage = new List<Sprite>();
+    }
+    ParseJsonData PJD = new ParseJsonData();
+
+    void Awake()
+    {
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+        }
+        PlayerPrefs.SetInt("status", 0);
+        
+        PlayerPrefs.SetInt("splash", 1);
+        DontDestroyOnLoad(gameObject);
+    }
+	void Start () {
+       
+        print("add show" + Application.persistentDataPath);
+         url = "http://apps.example/artwork_apps/api/AdvertiseNewApplications/" + 15 + "/com.fruit.shoot.archery.arrow.games";
+        i = PlayerPrefs.GetInt("App_ID", 0);
+        StartCoroutine(APIcalling());
+     
+    }
+
+    IEnumerator APIcalling()
+    {
+        print("add APIcalling");
+        WWW www = new WWW(url);
+		
+        yield return www;
+        if (www.error == null)  
+        {
+            Processjson(www.text);
+        }
+        else
+        {
+            SceneManager.LoadSceneAsync("Home");
+        }
+
+    }
+
+    public void Processjson(string JsonString)
+    {
+        print("process data---------------------------");
+        JsonData jsondata = JsonMapper.ToObject(JsonString);
+
+        PJD.Status = jsondata["status"].ToString();
+
+        if (PJD.Status.Equals("1"))
+        {
+
+           
+            for (int i = 0; i < jsondata["data"].Count; i++)
+            {
+               
+                if (jsondata["data"][i]["full_thumb_image_landscape"].ToString() != string.Empty)
+                {
+                    PlayerPrefs.SetString("Applink" + i, jsondata["data"][i]["app_link"].ToString());
+                    string url = jsondata["data"][i]["full_thumb_image_landscape"].ToString();
+                    url = url.Replace(" ", "%20");
+                    PJD.full_thumb_image.Add(url);
+               
+                }
+                
+            }
+            StartCoroutine(StoreImage(PJD.full_thumb_image));
+        }
+    }
+
+    IEnumerator StoreImage(List<string> Urls)
+    {
+        for (int i = 0; i < Urls.Count; i++)
+        {
+            print("IEnumerator StoreImage--------------------------------" +Urls[i]+" "+i);
+            if (Urls[i] != string.Empty)
+            { 
+                Texture2D texture = new Texture2D(800, 480);
+                WWW www = new WWW(Urls[i]);
+                yield return www;
+                www.LoadImageIntoTexture(texture);
+
+
+                Sprite m_image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
+                PJD.FullImage.Add(m_image);
+
+                string path = Application.persistentDataPath + "/texture" + i;
+                File.WriteAllBytes(path, texture.EncodeToPNG());
+                print("Path------------" + path);
+                PlayerPrefs.SetInt("totalcount", PlayerPrefs.GetInt("totalcount") + 1);
+            }
+        }
+        PlayerPrefs.SetInt("showAdd", 1);
+        SceneManager.LoadSceneAsync("Home");
+    }
+    
+    // Update is called once per frame
+    void Update () {
+      
+    }
+}
