@@ -53,7 +53,7 @@ public class HomeManager : MonoBehaviour
         if(PlayerPrefs.GetString("From", "Splash").Equals("Splash") && PlayerPrefs.GetInt("totalcount") > 0)
         {
 
-            ReadJson.Instance.ShowOfflineAds(adImage);
+            ShowOfflineAdd.Instance.ShowOfflineAds(adImage);
 
         }
 

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 using System.IO;
+using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 public class ShowOfflineAdd : MonoBehaviour {
@@ -27,6 +28,7 @@ public class ShowOfflineAdd : MonoBehaviour {
         {
             Destroy(gameObject);
         }
+        Instance = this;
         PlayerPrefs.SetInt("status", 0);
         
         PlayerPrefs.SetInt("splash", 1);
@@ -67,6 +69,7 @@ public class ShowOfflineAdd : MonoBehaviour {
 
         if (PJD.Status.Equals("1"))
         {
+            PlayerPrefs.SetInt("OfflineAdStatus", 1);
 
            
             for (int i = 0; i < jsondata["data"].Count; i++)
@@ -105,13 +108,24 @@ public class ShowOfflineAdd : MonoBehaviour {
                 string path = Application.persistentDataPath + "/texture" + i;
                 File.WriteAllBytes(path, texture.EncodeToPNG());
                 print("Path------------" + path);
-                PlayerPrefs.SetInt("totalcount", PlayerPrefs.GetInt("totalcount") + 1);
+                PlayerPrefs.SetInt("totalcount", i + 1);
             }
         }
         PlayerPrefs.SetInt("showAdd", 1);
         SceneManager.LoadSceneAsync("Home");
     }
     
+    /// <summary>
+    /// Shows the house ad saved as texture + App_ID in persistentDataPath on the given Image.
+    /// </summary>
+    public void ShowOfflineAds(Image adImage)
+    {
+        Texture2D texture = new Texture2D(800, 480);
+        texture.LoadImage(File.ReadAllBytes(Application.persistentDataPath + "/texture" + PlayerPrefs.GetInt("App_ID", 0)));
+        adImage.sprite = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
+        adImage.gameObject.SetActive(true);
+    }
+
     // Update is called once per frame
     void Update () {
       

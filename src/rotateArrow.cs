@@ -55,7 +55,7 @@ public class rotateArrow : MonoBehaviour
 
             if (alpha <= 0)
             {
-                bow.GetComponent<bowAndArrow>().createArrow(true);
+                bow.GetComponent<bowAndArrow1>().createArrow();
                 Destroy(this.gameObject);
 
             }
