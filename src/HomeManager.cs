@@ -195,6 +195,7 @@ public class HomeManager : MonoBehaviour
         PlayerPrefs.SetInt("watchVideoSuccess", 0);
         // Relax mode loads the named scene at once, with no level selection.
         PlayerPrefs.SetInt("Game_modes", 0);
+        PlayerPrefs.SetInt("LevelID", 0);
         SceneManager.LoadSceneAsync(name);
     }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -31,6 +32,8 @@ public abstract class GameTest : IDisposable
         Console.SetError(output);
         Player.Reset();
         Scenes.Register();
+        // A new process would start with no store controller.
+        typeof(Purchaser).GetField("m_StoreController", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     public void Dispose() => Assert.DoesNotContain("exception:", Log);
