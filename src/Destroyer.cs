@@ -58,7 +58,6 @@ public class Destroyer : MonoBehaviour
                 StartCoroutine(TimeDelay());
                 // The round ends only when an arrow lands with no arrows left and no refund
                 // pending.
-                bowAndArrow1.instance.gameState = bowAndArrow1.GameStates.over;
                 PlayerPrefs.SetInt("no_arroe_flag", 1);
             }
 
@@ -99,7 +98,6 @@ public class Destroyer : MonoBehaviour
 
                     Destroy(other.gameObject);
                     StartCoroutine(TimeDelay());
-                    bowAndArrow1.instance.gameState = bowAndArrow1.GameStates.over;
 
                 }
                 else
@@ -139,8 +137,8 @@ public class Destroyer : MonoBehaviour
     }
     IEnumerator TimeDelay()
     {
-        // Waits three seconds but callers do not wait on it, so the state change after it happens
-        // at once.
+        // Ends the round three seconds after the call.
         yield return new WaitForSeconds(3);
+        bowAndArrow1.instance.gameState = bowAndArrow1.GameStates.over;
     }
 }

@@ -565,10 +565,10 @@ public class bowAndArrow1 : MonoBehaviour
                             }
                             else
                             {
-                                // A failed round with a "RemainFruit" value of 0 for this level
+                                // A failed round with a "RemainFruit_" value of 0 for this level
                                 // goes straight to the game-over panel. Any other value goes
                                 // through gameCompletedailog, which can offer the video.
-                                if (PlayerPrefs.GetInt("RemainFruit" + PlayerPrefs.GetInt("LevelID")) == 0)
+                                if (PlayerPrefs.GetInt("RemainFruit_" + PlayerPrefs.GetInt("LevelID")) == 0)
                                 {
                                     print("*********velmevia*************************YourbestScore***************************==>" + PlayerPrefs.GetInt("YourbestScore" + PlayerPrefs.GetInt("LevelID", 0)));
                                     if (PlayerPrefs.GetInt("YourbestScore" + PlayerPrefs.GetInt("LevelID", 0), 0) < Mathf.FloorToInt(local_Score))
