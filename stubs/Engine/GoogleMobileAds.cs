@@ -7,8 +7,6 @@ namespace GoogleMobileAds.Api
 {
     public class Reward
     {
-        public string Type = "continue";
-        public double Amount = 1;
     }
 
     public class InterstitialAd
