@@ -187,19 +187,19 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, object> prefs;
-        static string file;
+        static string folder, file;
 
         static Dictionary<string, object> Prefs
         {
             get
             {
-                string path = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
-                if (path != file)
+                if (folder != Application.persistentDataPath)
                 {
-                    file = path;
+                    folder = Application.persistentDataPath;
+                    file = Path.Combine(folder, "PlayerPrefs.txt");
                     prefs = new Dictionary<string, object>();
-                    Directory.CreateDirectory(Application.persistentDataPath);
-                    foreach (string line in File.Exists(path) ? File.ReadAllLines(path) : new string[0])
+                    Directory.CreateDirectory(folder);
+                    foreach (string line in File.Exists(file) ? File.ReadAllLines(file) : new string[0])
                     {
                         string[] p = line.Split('\t');
                         prefs[p[1]] = p[0] == "int" ? int.Parse(p[2]) : p[2];
@@ -778,7 +778,7 @@ namespace UnityEngine
                 }
             }
             coroutines.RemoveAll(c => c.done);
-            foreach (Object o in doomed.ToList())
+            foreach (Object o in doomed)
             {
                 if (o is GameObject g)
                 {
