@@ -15,6 +15,11 @@ public class GoogleMobileAdsDemoScript1 : MonoBehaviour
 
     void Awake()
     {
+        if (Instance != null)
+        {
+            Destroy(gameObject);
+            return;
+        }
         Instance = this;
         DontDestroyOnLoad(gameObject);
         interstitial = new InterstitialAd("INTERSTITIAL_ID_PLACEHOLDER");

@@ -137,7 +137,7 @@ public class HomeManager : MonoBehaviour
                 else
                 if (loader.gameObject.activeSelf)
                 {
-                    adImage.gameObject.SetActive(false);
+                    loader.gameObject.SetActive(false);
                 }
             }
 

@@ -27,6 +27,7 @@ public class ShowOfflineAdd : MonoBehaviour {
         if (Instance != null)
         {
             Destroy(gameObject);
+            return;
         }
         Instance = this;
         PlayerPrefs.SetInt("status", 0);
@@ -35,7 +36,8 @@ public class ShowOfflineAdd : MonoBehaviour {
         DontDestroyOnLoad(gameObject);
     }
 	void Start () {
-       
+        if (Instance != this)
+            return;
         print("add show" + Application.persistentDataPath);
          url = "http://apps.example/artwork_apps/api/AdvertiseNewApplications/" + 15 + "/com.fruit.shoot.archery.arrow.games";
         i = PlayerPrefs.GetInt("App_ID", 0);
@@ -77,7 +79,7 @@ public class ShowOfflineAdd : MonoBehaviour {
                
                 if (jsondata["data"][i]["full_thumb_image_landscape"].ToString() != string.Empty)
                 {
-                    PlayerPrefs.SetString("Applink" + i, jsondata["data"][i]["app_link"].ToString());
+                    PJD.Applink.Add(jsondata["data"][i]["app_link"].ToString());
                     string url = jsondata["data"][i]["full_thumb_image_landscape"].ToString();
                     url = url.Replace(" ", "%20");
                     PJD.full_thumb_image.Add(url);
@@ -86,6 +88,10 @@ public class ShowOfflineAdd : MonoBehaviour {
                 
             }
             StartCoroutine(StoreImage(PJD.full_thumb_image));
+        }
+        else
+        {
+            SceneManager.LoadSceneAsync("Home");
         }
     }
 
@@ -99,16 +105,20 @@ public class ShowOfflineAdd : MonoBehaviour {
                 Texture2D texture = new Texture2D(800, 480);
                 WWW www = new WWW(Urls[i]);
                 yield return www;
+                if (www.error != null)
+                    continue;
                 www.LoadImageIntoTexture(texture);
 
 
                 Sprite m_image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0f, 0f));
                 PJD.FullImage.Add(m_image);
 
-                string path = Application.persistentDataPath + "/texture" + i;
+                // Saved ads are numbered in turn, each with its link, so that texture n opens Applink n.
+                string path = Application.persistentDataPath + "/texture" + (PJD.FullImage.Count - 1);
                 File.WriteAllBytes(path, texture.EncodeToPNG());
+                PlayerPrefs.SetString("Applink" + (PJD.FullImage.Count - 1), PJD.Applink[i]);
                 print("Path------------" + path);
-                PlayerPrefs.SetInt("totalcount", i + 1);
+                PlayerPrefs.SetInt("totalcount", PJD.FullImage.Count);
             }
         }
         PlayerPrefs.SetInt("showAdd", 1);

@@ -22,6 +22,9 @@ public class Soundmanager : MonoBehaviour
     }
     void Start()
     {
+        // A copy loaded again with its scene is destroyed in Awake and leaves instance to the first.
+        if (instance != null)
+            return;
         instance = this;
         DontDestroyOnLoad(gameObject);
         

@@ -11,7 +11,8 @@ public class SplashScreen : MonoBehaviour
     // Use this for initialization
     IEnumerator Start()
     {
-        if (DeviceDiagonalSizeInInches() > 7.5f)
+        // A dpi of 0 means the platform can't tell it, and the size is then unknown.
+        if (Screen.dpi > 0 && DeviceDiagonalSizeInInches() > 7.5f)
         {
             image.GetComponent<Image>().sprite = MiTab;
         }

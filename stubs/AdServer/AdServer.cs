@@ -1,6 +1,6 @@
 // Stand-in for the house-ad server at apps.example that ShowOfflineAdd calls: it serves the files
-// under www/ by request path (the ad list and its images). The game reaches it through the standard
-// proxy setting, http_proxy=http://127.0.0.1:PORT.
+// under www/, or under the folder a test gives, by request path (the ad list and its images). The
+// game reaches it through the standard proxy setting, http_proxy=http://127.0.0.1:PORT.
 using System;
 using System.IO;
 using System.Net;
@@ -16,12 +16,12 @@ public static class AdServer
         Thread.Sleep(Timeout.Infinite);
     }
 
-    public static HttpListener Start(int port)
+    public static HttpListener Start(int port, string root = null)
     {
         HttpListener listener = new HttpListener();
         listener.Prefixes.Add("http://+:" + port + "/");
         listener.Start();
-        string root = Path.Combine(AppContext.BaseDirectory, "www");
+        root ??= Path.Combine(AppContext.BaseDirectory, "www");
         new Thread(() =>
         {
             while (listener.IsListening)

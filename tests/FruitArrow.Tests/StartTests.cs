@@ -3,7 +3,9 @@ using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
+using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 public class StartTests : GameTest
@@ -27,15 +29,36 @@ public class StartTests : GameTest
         Assert.Equal("Home", Player.scene);
     }
 
-    [Fact]
-    public void Splash_stores_the_house_ads_from_the_ad_server_and_Home_shows_the_first()
+    // Starts the stand-in ad server on a free port, serving root or its own files, and points the
+    // game at it.
+    static HttpListener ServeAds(string root = null)
     {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        HttpListener server = AdServer.Start(port);
         HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + port);
+        return AdServer.Start(port, root);
+    }
+
+    // The stand-in server's images with another ad list.
+    static string AdsWith(string list)
+    {
+        string root = Directory.CreateTempSubdirectory().FullName;
+        string api = Directory.CreateDirectory(Path.Combine(root, "artwork_apps", "api", "AdvertiseNewApplications", "15")).FullName;
+        File.WriteAllText(Path.Combine(api, "com.fruit.shoot.archery.arrow.games"), list);
+        Directory.CreateDirectory(Path.Combine(root, "ads"));
+        foreach (string png in Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "www", "ads")))
+        {
+            File.Copy(png, Path.Combine(root, "ads", Path.GetFileName(png)));
+        }
+        return root;
+    }
+
+    [Fact]
+    public void Splash_stores_the_house_ads_from_the_ad_server_and_Home_shows_the_first()
+    {
+        HttpListener server = ServeAds();
         Launch();
         Player.Run(0.1f);
         server.Close();
@@ -50,13 +73,50 @@ public class StartTests : GameTest
     }
 
     [Fact]
-    public void Without_the_ad_server_Home_opens_at_once_with_no_ad()
+    public void Ads_with_no_image_or_a_failed_download_are_left_out_and_each_stored_ad_keeps_its_link()
     {
+        HttpListener server = ServeAds(AdsWith(@"{""status"":1,""data"":[
+            {""app_link"":""a"",""full_thumb_image_landscape"":""http://apps.example/ads/fruit slicer.png""},
+            {""app_link"":""b"",""full_thumb_image_landscape"":""""},
+            {""app_link"":""c"",""full_thumb_image_landscape"":""http://apps.example/ads/missing.png""},
+            {""app_link"":""d"",""full_thumb_image_landscape"":""http://apps.example/ads/target range.png""}]}"));
+        Launch();
+        Player.Run(0.1f);
+        server.Close();
+        Assert.Equal(2, PlayerPrefs.GetInt("totalcount"));
+        Assert.Equal("a", PlayerPrefs.GetString("Applink0"));
+        Assert.Equal("d", PlayerPrefs.GetString("Applink1"));
+        Assert.Equal(File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "www", "ads", "target range.png")), File.ReadAllBytes(Application.persistentDataPath + "/texture1"));
+    }
+
+    [Theory]
+    [InlineData(null)]
+    [InlineData(@"{""status"":0}")]
+    public void Without_the_ad_server_or_with_no_ads_on_it_Home_opens_at_once_with_no_ad(string list)
+    {
+        using HttpListener server = list == null ? null : ServeAds(AdsWith(list));
         Launch();
         Player.Run(0.05f);
         Assert.Equal("Home", Player.scene);
         Assert.Equal(0, PlayerPrefs.GetInt("OfflineAdStatus"));
         Assert.False(HomeManager.instance.adImage.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Loading_Splash_again_keeps_one_of_each_kept_object_and_the_first_sound_manager_and_ad_loader()
+    {
+        Home();
+        Soundmanager sounds = Soundmanager.instance;
+        ShowOfflineAdd ads = ShowOfflineAdd.Instance;
+        SceneManager.LoadSceneAsync("Splash");
+        Player.Run(0.1f);
+        Assert.Same(sounds, Soundmanager.instance);
+        Assert.Same(ads, ShowOfflineAdd.Instance);
+        Assert.Single(Regex.Matches(Log, "add APIcalling"));
+        foreach (string kept in new[] { "ShowOfflineAdd", "Soundmanager", "GoogleMobileAdsDemoScript1" })
+        {
+            Assert.Single(Player.Objects, g => g.name == kept);
+        }
     }
 
     [Theory]
