@@ -114,9 +114,10 @@ public class ShowOfflineAdd : MonoBehaviour {
                 PJD.FullImage.Add(m_image);
 
                 // Saved ads are numbered in turn, each with its link, so that texture n opens Applink n.
-                string path = Application.persistentDataPath + "/texture" + (PJD.FullImage.Count - 1);
+                int n = PJD.FullImage.Count - 1;
+                string path = Application.persistentDataPath + "/texture" + n;
                 File.WriteAllBytes(path, texture.EncodeToPNG());
-                PlayerPrefs.SetString("Applink" + (PJD.FullImage.Count - 1), PJD.Applink[i]);
+                PlayerPrefs.SetString("Applink" + n, PJD.Applink[i]);
                 print("Path------------" + path);
                 PlayerPrefs.SetInt("totalcount", PJD.FullImage.Count);
             }
